@@ -1,0 +1,10 @@
+using TaltaVel.Middleware;
+
+namespace TaltaVel.Security
+{
+    public interface IAuthenticationService
+    {
+        Task<UserTokenModel> AuthenticateUser(string username, string password);
+        Task<UserTokenModel> AuthenticateByMobileOTP(string mobileNumber, int otp);
+    }
+}
