@@ -76,6 +76,7 @@ namespace TaltaVel.Controllers
         [HttpDelete]
         public async Task<IActionResult> DeleteById(string id)
         {
+            await orderService.DeleteById(id);
             return Ok();
         }
 

@@ -101,9 +101,7 @@ namespace TaltaVel.Extensions
                 .AddSingleton(sp => sp.GetRequiredService<IOptions<DatabaseSettings>>().Value);
 
 
-            // The section name is spelled "Auhentication"; the configuration key must match this
-            // spelling, or AuthSettings binds empty.
-            services.Configure<AuthSettings>(configuration.GetSection("Auhentication"))
+            services.Configure<AuthSettings>(configuration.GetSection("Authentication"))
                 .AddSingleton(sp => sp.GetRequiredService<IOptions<AuthSettings>>().Value);
 
             services.Configure<BrevoEmailConfig>(configuration.GetSection("Brevo:Email"))

@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class AddCompanyUserRequestModel
+    {
+        public string UserId { get; set; }
+    }
+}

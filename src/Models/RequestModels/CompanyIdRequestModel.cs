@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class CompanyIdRequestModel
+    {
+        public string CompanyId { get; set; }
+    }
+}

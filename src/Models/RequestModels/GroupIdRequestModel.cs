@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class GroupIdRequestModel
+    {
+        public string GroupId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class OrderIdRequestModel
+    {
+        public string OrderId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class SMSRequest
+    {
+        public string Message { get; set; }
+    }
+}

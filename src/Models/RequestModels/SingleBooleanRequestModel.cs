@@ -1,0 +1,7 @@
+namespace TaltaVel.Models.RequestModels
+{
+    public class SingleBooleanRequestModel
+    {
+        public bool Value { get; set; }
+    }
+}

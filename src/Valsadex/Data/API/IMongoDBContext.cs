@@ -1,0 +1,9 @@
+using MongoDB.Driver;
+
+namespace Valsadex.Data.API
+{
+    public interface IMongoDBContext
+    {
+        IMongoCollection<T> GetCollection<T>();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Valsadex.Data.API
+{
+    public interface IRepositoryFactory
+    {
+    }
+}

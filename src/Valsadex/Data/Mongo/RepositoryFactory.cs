@@ -1,0 +1,8 @@
+using Valsadex.Data.API;
+
+namespace Valsadex.Data.Mongo
+{
+    public class RepositoryFactory : IRepositoryFactory
+    {
+    }
+}

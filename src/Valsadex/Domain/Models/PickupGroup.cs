@@ -1,0 +1,8 @@
+namespace Valsadex.Domain.Models
+{
+    public class PickupGroup : Entity
+    {
+        public string Name { get; set; }
+        public int Order { get; set; }
+    }
+}

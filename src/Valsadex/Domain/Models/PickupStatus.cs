@@ -1,0 +1,9 @@
+namespace Valsadex.Domain.Models
+{
+    public enum PickupStatus
+    {
+        Created,
+        Ordered,
+        PickedUp
+    }
+}

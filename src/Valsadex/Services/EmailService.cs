@@ -1,0 +1,22 @@
+using Valsadex.External.API;
+using Valsadex.Services.Email;
+
+namespace Valsadex.Services
+{
+    public class EmailService
+    {
+        private readonly IEmailSender emailSender;
+        private readonly EmailConfiguration configuration;
+
+        public EmailService(IEmailSender emailSender, EmailConfiguration configuration)
+        {
+            this.emailSender = emailSender;
+            this.configuration = configuration;
+        }
+
+        public Task SendEmail(string toEmail, string toName, string subject, string htmlContent)
+        {
+            return emailSender.SendEmail(configuration.SenderEmail, configuration.SenderName, toEmail, toName, subject, htmlContent);
+        }
+    }
+}

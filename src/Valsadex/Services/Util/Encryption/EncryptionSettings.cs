@@ -1,0 +1,7 @@
+namespace Valsadex.Services.Util.Encryption
+{
+    public class EncryptionSettings
+    {
+        public string Key { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valsadex.Services.Util.Encryption
+{
+    public interface IEncryptor
+    {
+        string Encrypt(string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valsadex.Services.Util.OTP
+{
+    public class SecurityCodeSettings
+    {
+        public int ValidMinutes { get; set; }
+    }
+}

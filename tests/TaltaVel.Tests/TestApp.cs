@@ -1,0 +1,114 @@
+using System.Diagnostics;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Net.Sockets;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Valsadex.Data.API;
+using Xunit;
+
+namespace TaltaVel.Tests
+{
+    // The API on the MongoDB and Brevo stand-ins of stubs/, which it starts on free ports; it keeps
+    // what the Brevo stand-in prints.
+    public class TestApp : WebApplicationFactory<Program>
+    {
+        private readonly List<Process> stubs = new();
+        private readonly List<string> output = new();
+        private readonly int mongoPort, brevoPort;
+
+        public TestApp()
+        {
+            mongoPort = Start("mongo.js");
+            brevoPort = Start("brevo.js");
+        }
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseSetting("DatabaseSettings:ConnectionString", $"mongodb://127.0.0.1:{mongoPort}");
+            builder.UseSetting("Brevo:Email:BaseUrl", $"http://127.0.0.1:{brevoPort}/v3");
+            builder.UseSetting("Brevo:SMS:BaseUrl", $"http://127.0.0.1:{brevoPort}/v3");
+        }
+
+        private int Start(string script)
+        {
+            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", script)))
+                dir = Path.GetDirectoryName(dir);
+            var process = new Process { StartInfo = new ProcessStartInfo("node", $"{script} {port}") { WorkingDirectory = Path.Combine(dir, "stubs"), RedirectStandardOutput = true } };
+            process.OutputDataReceived += (_, e) => { lock (output) output.Add(e.Data ?? ""); };
+            process.Start();
+            process.BeginOutputReadLine();
+            stubs.Add(process);
+            Assert.True(SpinWait.SpinUntil(() => Printed($"listening on 127.0.0.1:{port}") != null, 10000));
+            return port;
+        }
+
+        // The first line that the stand-ins printed with the text, waiting a while for it.
+        public string Printed(string text, int waitMs = 0)
+        {
+            string line = null;
+            SpinWait.SpinUntil(() => { lock (output) line = output.LastOrDefault(l => l.Contains(text)); return line != null; }, waitMs);
+            return line;
+        }
+
+        public HttpClient Client(string token = null)
+        {
+            var client = CreateClient();
+            client.DefaultRequestHeaders.Authorization = token == null ? null : new AuthenticationHeaderValue("Bearer", token);
+            return client;
+        }
+
+        // Registers a new user, a super user when asked (in the database, as no route makes one), and logs in.
+        public async Task<(string Id, string Token)> NewUser(bool superUser = false, string mobileNumber = null)
+        {
+            var email = Guid.NewGuid() + "@example.com";
+            var user = await Client().Send(HttpMethod.Post, "/users", new { name = "Tester", email, password = "secret", mobileNumber });
+            var id = user.GetProperty("id").GetString();
+            if (superUser)
+            {
+                using var scope = Services.CreateScope();
+                var users = scope.ServiceProvider.GetRequiredService<IUserRepository>();
+                var stored = await users.GetById(id);
+                stored.IsSuperUser = true;
+                await users.Update(stored);
+            }
+            var token = await Client().Send(HttpMethod.Post, "/auth/user", new { username = email, password = "secret" });
+            return (id, token.GetProperty("token").GetString());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            stubs.ForEach(p => p.Kill());
+        }
+    }
+
+    public static class HttpClientExtensions
+    {
+        // Sends the request, requires a success and gives the JSON answer (Undefined when empty).
+        public static async Task<JsonElement> Send(this HttpClient client, HttpMethod method, string url, object body = null)
+        {
+            var response = await client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) });
+            var text = await response.Content.ReadAsStringAsync();
+            Assert.True(response.IsSuccessStatusCode, $"{method} {url}: {(int)response.StatusCode} {text}");
+            return text.Length == 0 ? default : JsonDocument.Parse(text).RootElement;
+        }
+
+        public static async Task<int> Status(this HttpClient client, HttpMethod method, string url, object body = null)
+        {
+            return (int)(await client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) })).StatusCode;
+        }
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<TestApp>
+    {
+    }
+}
