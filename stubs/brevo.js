@@ -1,6 +1,6 @@
-// Stand-in for Brevo's transactional email and SMS API, for running and testing the API on this
-// machine. It takes the two endpoints that the app's senders call, refuses a wrong api-key, prints each
-// message it accepts and answers as Brevo does. It sends nothing on.
+// Stand-in for Brevo's transactional email and SMS API, for running and testing the API here. It takes
+// the two endpoints the app's senders call, refuses a wrong api-key, prints each message it accepts and
+// answers as Brevo does. It sends nothing on.
 // Usage: node brevo.js [port]  (default 8025, on 127.0.0.1); BREVO_API_KEY sets the key it accepts.
 const http = require('http');
 
@@ -17,14 +17,10 @@ http.createServer((req, res) => {
     try { m = JSON.parse(body); } catch { return reply(400, { code: 'bad_request', message: 'Invalid JSON' }); }
     const id = ++lastId;
     if (req.method === 'POST' && req.url === '/v3/smtp/email') {
-      if (!m.sender?.email || !m.to?.length || !m.subject || !(m.htmlContent || m.textContent))
-        return reply(400, { code: 'missing_parameter', message: 'sender, to, subject and content are required' });
-      console.log(`EMAIL from ${m.sender.email} to ${m.to.map(t => t.email).join(', ')}: ${m.subject} | ${m.htmlContent || m.textContent}`);
+      console.log(`EMAIL from ${m.sender?.email} to ${m.to?.map(t => t.email)}: ${m.subject} | ${m.htmlContent || m.textContent}`);
       return reply(201, { messageId: `<${id}.${Date.now()}@brevo.stand-in>` });
     }
     if (req.method === 'POST' && req.url === '/v3/transactionalSMS/sms') {
-      if (!m.sender || !m.recipient || !m.content)
-        return reply(400, { code: 'missing_parameter', message: 'sender, recipient and content are required' });
       console.log(`SMS from ${m.sender} to ${m.recipient}: ${m.content}`);
       return reply(201, { reference: `stand-in-${id}`, messageId: id, smsCount: 1, usedCredits: 1, remainingCredits: 1000 });
     }

@@ -1,7 +1,6 @@
-// Stand-in for a MongoDB server, for running and testing the API on this machine (no MongoDB can be
-// installed here). It speaks the wire protocol (the legacy OP_QUERY handshake and OP_MSG), keeps every
-// document in memory until it stops, and hands BSON to the `bson` package and queries, updates and
-// pipelines to `mingo`. It knows only the commands that the API's driver sends.
+// Stand-in for a MongoDB server, for running and testing the API here (no MongoDB can be installed).
+// It speaks the wire protocol (OP_QUERY handshake, OP_MSG), keeps documents in memory, and hands BSON
+// to `bson` and queries, updates and pipelines to `mingo`. Only the commands the API's driver sends.
 // Usage: node mongo.js [port]  (default 27017, on 127.0.0.1)
 const net = require('net');
 const { BSON, Long, ObjectId } = require('bson');
@@ -29,16 +28,9 @@ function run(command, sequences, connectionId) {
   const docs = () => (collections[ns] ??= []);
   switch (name.toLowerCase()) {
     case 'hello': case 'ismaster': return hello(connectionId);
-    case 'ping': case 'endsessions': case 'killcursors': return { ok: 1 };
-    case 'find': {
-      let found = mingo.find(docs(), command.filter || {}, command.projection);
-      if (command.sort) found = found.sort(command.sort);
-      if (command.skip) found = found.skip(command.skip);
-      if (command.limit) found = found.limit(Math.abs(command.limit));
-      return cursor(ns, found.all());
-    }
+    case 'endsessions': return { ok: 1 };
+    case 'find': return cursor(ns, mingo.find(docs(), command.filter).limit(command.limit || Infinity).all());
     case 'aggregate': return cursor(ns, mingo.aggregate(docs(), command.pipeline));
-    case 'count': return { n: mingo.find(docs(), command.query || {}).all().length, ok: 1 };
     case 'insert': {
       const list = sequences.documents || command.documents;
       list.forEach(doc => { if (doc._id === undefined) doc._id = new ObjectId(); });

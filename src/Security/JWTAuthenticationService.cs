@@ -10,21 +10,9 @@ using TaltaVel.Middleware;
 
 namespace TaltaVel.Security
 {
-    public class JWTAuthenticationService : IAuthenticationService
+    public class JWTAuthenticationService(IUserRepository userRepository, IEncryptor encryptor, SecurityCodeService securityCodeService, AuthSettings authSettings) : IAuthenticationService
     {
         public const string UserIdClaim = "UserId", NameClaim = "UserName", EmailClaim = "UserEmail";
-        private readonly IUserRepository userRepository;
-        private readonly IEncryptor encryptor;
-        private readonly SecurityCodeService securityCodeService;
-        private readonly AuthSettings authSettings;
-
-        public JWTAuthenticationService(IUserRepository userRepository, IEncryptor encryptor, SecurityCodeService securityCodeService, AuthSettings authSettings)
-        {
-            this.userRepository = userRepository;
-            this.encryptor = encryptor;
-            this.securityCodeService = securityCodeService;
-            this.authSettings = authSettings;
-        }
 
         public async Task<UserTokenModel> AuthenticateUser(string username, string password)
         {

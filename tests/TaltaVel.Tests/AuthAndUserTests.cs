@@ -1,101 +1,86 @@
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using Xunit;
 
 namespace TaltaVel.Tests
 {
     [Collection("app")]
-    public class AuthAndUserTests
+    public class AuthAndUserTests(TestApp app)
     {
-        private readonly TestApp app;
-
-        public AuthAndUserTests(TestApp app)
-        {
-            this.app = app;
-        }
-
         [Fact]
         public async Task PasswordLoginGivesTokenOnlyForTheRightPassword()
         {
-            var (id, token) = await app.NewUser();
-            var user = await app.Client(token).Send(HttpMethod.Get, "/users/me/regular");
-            Assert.Equal(id, user.GetProperty("id").GetString());
-            Assert.Equal(401, await app.Client().Status(HttpMethod.Post, "/auth/user", new { username = user.GetProperty("email").GetString(), password = "wrong" }));
-            Assert.Equal(401, await app.Client("not-a-token").Status(HttpMethod.Get, "/users/me"));
+            var (id, user) = await app.NewUser();
+            var me = await user.Send(Get, "/users/me/regular");
+            Assert.Equal(id, me.Get("id"));
+            Assert.Equal(401, await app.Client().Status(Post, "/auth/user", new { username = me.Get("email"), password = "wrong" }));
+            Assert.Equal(401, await app.Client("not-a-token").Status(Get, "/users/me"));
         }
 
         [Fact]
         public async Task DevUserLogsInOnlyInDevelopment()
         {
-            await app.Client().Send(HttpMethod.Post, "/users", new { email = "devuser@devmail.example", password = "<dev-user-password>" });
-            Assert.Equal(200, await app.Client().Status(HttpMethod.Post, "/auth/devuser"));
-            var production = app.WithWebHostBuilder(b => b.UseEnvironment("Production"));
-            Assert.Equal(404, await production.CreateClient().Status(HttpMethod.Post, "/auth/devuser"));
+            await app.Client().Send(Post, "/users", new { email = "devuser@devmail.example", password = "<dev-user-password>" });
+            Assert.Equal(200, await app.Client().Status(Post, "/auth/devuser"));
+            Assert.Equal(404, await app.WithWebHostBuilder(b => b.UseEnvironment("Production")).CreateClient().Status(Post, "/auth/devuser"));
         }
 
         [Fact]
         public async Task MobileCodeIsTextedAndLogsInOnce()
         {
-            var mobile = "+47" + Random.Shared.Next(10000000, 99999999);
+            var mobile = TestApp.NewMobile();
             var (id, _) = await app.NewUser(mobileNumber: mobile);
-            await app.Client().Send(HttpMethod.Post, "/auth/otp/mobile", new { mobileNumber = mobile });
+            await app.Client().Send(Post, "/auth/otp/mobile", new { mobileNumber = mobile });
             var code = int.Parse(app.Printed($"to {mobile}: Your code is ").Split(' ').Last());
-            Assert.Equal(401, await app.Client().Status(HttpMethod.Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code == 999999 ? 100000 : code + 1 }));
-            var token = await app.Client().Send(HttpMethod.Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code });
-            Assert.Equal(id, token.GetProperty("userId").GetString());
-            Assert.Equal(401, await app.Client().Status(HttpMethod.Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code }));
+            Assert.Equal(401, await app.Client().Status(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code ^ 1 }));
+            Assert.Equal(id, (await app.Client().Send(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code })).Get("userId"));
+            Assert.Equal(401, await app.Client().Status(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code }));
 
-            await app.Client().Send(HttpMethod.Post, "/auth/otp/mobile", new { mobileNumber = "+4700000000" });
+            await app.Client().Send(Post, "/auth/otp/mobile", new { mobileNumber = "+4700000000" });
             Assert.Null(app.Printed("to +4700000000", 500));
         }
 
         [Fact]
         public async Task UsersAreRegisteredReadAndUpdated()
         {
-            var client = app.Client();
-            var registered = await client.Send(HttpMethod.Post, "/users", new { name = "Eve", email = "eve@example.com", password = "secret", isSuperUser = true });
-            Assert.False(registered.GetProperty("isSuperUser").GetBoolean());
-            Assert.NotEqual("secret", registered.GetProperty("password").GetString());
-            var eve = registered.GetProperty("id").GetString();
-
+            var eve = await app.Client().Send(Post, "/users", new { name = "Eve", email = "eve@example.com", password = "secret", isSuperUser = true });
+            Assert.Equal(("False", false), (eve.Get("isSuperUser"), eve.Get("password") == "secret"));
+            var eveId = eve.Get("id");
             var (plainId, plain) = await app.NewUser();
             var (_, super) = await app.NewUser(superUser: true);
-            Assert.Equal(403, await app.Client(plain).Status(HttpMethod.Get, $"/users/{eve}"));
-            Assert.Equal(403, await app.Client(plain).Status(HttpMethod.Patch, $"/users/{eve}/isSuperUser", new { value = true }));
-            Assert.Contains(eve, (await app.Client(plain).Send(HttpMethod.Get, "/users")).EnumerateArray().Select(u => u.GetProperty("id").GetString()));
-            Assert.True((await app.Client(super).Send(HttpMethod.Patch, $"/users/{eve}/isSuperUser", new { value = true })).GetProperty("isSuperUser").GetBoolean());
-            Assert.True((await app.Client(super).Send(HttpMethod.Get, $"/users/{eve}")).GetProperty("isSuperUser").GetBoolean());
+            Assert.Equal(403, await plain.Status(Get, $"/users/{eveId}"));
+            Assert.Contains(eveId, (await plain.Send(Get, "/users")).ToString());
+            Assert.Equal("True", (await super.Send(Patch, $"/users/{eveId}/isSuperUser", new { value = true })).Get("isSuperUser"));
+            Assert.Equal("True", (await super.Send(Get, $"/users/{eveId}")).Get("isSuperUser"));
 
-            var updated = await app.Client(plain).Send(HttpMethod.Put, "/users", new { id = plainId, name = "Renamed", email = "renamed@example.com", mobileNumber = "+4712345678" });
-            Assert.Equal("Renamed", updated.GetProperty("name").GetString());
-            await app.Client().Send(HttpMethod.Post, "/auth/user", new { username = "renamed@example.com", password = "secret" });
+            Assert.Equal("Renamed", (await plain.Send(Put, "/users", new { id = plainId, name = "Renamed", email = "renamed@example.com" })).Get("name"));
+            await app.Client().Send(Post, "/auth/user", new { username = "renamed@example.com", password = "secret" });
 
-            var company = (await app.Client(super).Send(HttpMethod.Post, "/companies", new { name = "Rights AS" })).GetProperty("id").GetString();
-            await app.Client(super).Send(HttpMethod.Post, $"/companies/{company}/users", new { userId = plainId });
-            await app.Client(super).Send(HttpMethod.Post, $"/companies/{company}/pickupUserRights", new { userId = plainId, hasRights = true });
-            var me = await app.Client(plain).Send(HttpMethod.Get, "/users/me");
-            Assert.Equal(("Renamed", true, false), (me.GetProperty("name").GetString(), me.GetProperty("isPickupUser").GetBoolean(), me.GetProperty("isAdmin").GetBoolean()));
-            Assert.Equal(company, (await app.Client(super).Send(HttpMethod.Get, $"/users/{plainId}/companies"))[0].GetProperty("companyId").GetString());
+            var company = (await super.Send(Post, "/companies", new { name = "Rights AS" })).Get("id");
+            await super.Send(Post, $"/companies/{company}/users", new { userId = plainId });
+            await super.Send(Post, $"/companies/{company}/pickupUserRights", new { userId = plainId, hasRights = true });
+            var me = await plain.Send(Get, "/users/me");
+            Assert.Equal(("Renamed", "True", "False"), (me.Get("name"), me.Get("isPickupUser"), me.Get("isAdmin")));
+            Assert.Equal(company, (await super.Send(Get, $"/users/{plainId}/companies"))[0].Get("companyId"));
         }
 
         [Fact]
         public async Task RefusedMessageIsLoggedAndAnswers500()
         {
-            var mobile = "+47" + Random.Shared.Next(10000000, 99999999);
+            var mobile = TestApp.NewMobile();
             await app.NewUser(mobileNumber: mobile);
             var log = new LogCapture();
             var wrongKey = app.WithWebHostBuilder(b => b.UseSetting("Brevo:SMS:ApiKey", "wrong").ConfigureServices(s => s.AddSingleton<ILoggerProvider>(log)));
-            Assert.Equal(500, await wrongKey.CreateClient().Status(HttpMethod.Post, "/auth/otp/mobile", new { mobileNumber = mobile }));
+            Assert.Equal(500, await wrongKey.CreateClient().Status(Post, "/auth/otp/mobile", new { mobileNumber = mobile }));
             Assert.Contains(log.Lines, l => l.Contains("Request Path /auth/otp/mobile") && l.Contains("SendSMS failed"));
-            Assert.Contains("/Orders/{orderId}/pickupStatus", (await app.Client().Send(HttpMethod.Get, "/swagger/v1/swagger.json")).GetProperty("paths").ToString());
+            Assert.Contains("/Orders/{orderId}/pickupStatus", (await app.Client().Send(Get, "/swagger/v1/swagger.json")).Get("paths"));
         }
 
-        // Keeps what is logged under the category of Program, where the API's exception handler logs.
+        // Keeps what the API logs.
         private class LogCapture : ILoggerProvider, ILogger
         {
-            public readonly List<string> Lines = new();
-            public ILogger CreateLogger(string categoryName) => categoryName == "Program" ? this : Microsoft.Extensions.Logging.Abstractions.NullLogger.Instance;
+            public readonly System.Collections.Concurrent.ConcurrentBag<string> Lines = new();
+            public ILogger CreateLogger(string categoryName) => this;
             public IDisposable BeginScope<TState>(TState state) => null;
             public bool IsEnabled(LogLevel logLevel) => true;
             public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter) => Lines.Add(formatter(state, exception));

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Net.Sockets;
@@ -7,7 +8,6 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Valsadex.Data.API;
-using Xunit;
 
 namespace TaltaVel.Tests
 {
@@ -17,32 +17,32 @@ namespace TaltaVel.Tests
     {
         private readonly List<Process> stubs = new();
         private readonly List<string> output = new();
-        private readonly int mongoPort, brevoPort;
+        private readonly string mongo, brevo;
 
         public TestApp()
         {
-            mongoPort = Start("mongo.js");
-            brevoPort = Start("brevo.js");
+            mongo = $"mongodb://127.0.0.1:{Start("mongo.js")}";
+            brevo = $"http://127.0.0.1:{Start("brevo.js")}/v3";
         }
 
         protected override void ConfigureWebHost(IWebHostBuilder builder)
         {
-            builder.UseSetting("DatabaseSettings:ConnectionString", $"mongodb://127.0.0.1:{mongoPort}");
-            builder.UseSetting("Brevo:Email:BaseUrl", $"http://127.0.0.1:{brevoPort}/v3");
-            builder.UseSetting("Brevo:SMS:BaseUrl", $"http://127.0.0.1:{brevoPort}/v3");
+            builder.UseSetting("DatabaseSettings:ConnectionString", mongo);
+            builder.UseSetting("Brevo:Email:BaseUrl", brevo);
+            builder.UseSetting("Brevo:SMS:BaseUrl", brevo);
         }
 
         private int Start(string script)
         {
-            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             var dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", script)))
                 dir = Path.GetDirectoryName(dir);
             var process = new Process { StartInfo = new ProcessStartInfo("node", $"{script} {port}") { WorkingDirectory = Path.Combine(dir, "stubs"), RedirectStandardOutput = true } };
-            process.OutputDataReceived += (_, e) => { lock (output) output.Add(e.Data ?? ""); };
+            process.OutputDataReceived += (_, e) => { lock (output) output.Add(e.Data); };
             process.Start();
             process.BeginOutputReadLine();
             stubs.Add(process);
@@ -50,11 +50,13 @@ namespace TaltaVel.Tests
             return port;
         }
 
-        // The first line that the stand-ins printed with the text, waiting a while for it.
+        public static string NewMobile() => "+47" + Random.Shared.Next(10000000, 99999999);
+
+        // The last line that the stand-ins printed with the text, waiting a while for it.
         public string Printed(string text, int waitMs = 0)
         {
             string line = null;
-            SpinWait.SpinUntil(() => { lock (output) line = output.LastOrDefault(l => l.Contains(text)); return line != null; }, waitMs);
+            SpinWait.SpinUntil(() => { lock (output) line = output.LastOrDefault(l => l?.Contains(text) == true); return line != null; }, waitMs);
             return line;
         }
 
@@ -66,11 +68,10 @@ namespace TaltaVel.Tests
         }
 
         // Registers a new user, a super user when asked (in the database, as no route makes one), and logs in.
-        public async Task<(string Id, string Token)> NewUser(bool superUser = false, string mobileNumber = null)
+        public async Task<(string Id, HttpClient Client)> NewUser(bool superUser = false, string mobileNumber = null)
         {
             var email = Guid.NewGuid() + "@example.com";
-            var user = await Client().Send(HttpMethod.Post, "/users", new { name = "Tester", email, password = "secret", mobileNumber });
-            var id = user.GetProperty("id").GetString();
+            var id = (await Client().Send(HttpMethod.Post, "/users", new { name = "Tester", email, password = "secret", mobileNumber })).Get("id");
             if (superUser)
             {
                 using var scope = Services.CreateScope();
@@ -79,8 +80,7 @@ namespace TaltaVel.Tests
                 stored.IsSuperUser = true;
                 await users.Update(stored);
             }
-            var token = await Client().Send(HttpMethod.Post, "/auth/user", new { username = email, password = "secret" });
-            return (id, token.GetProperty("token").GetString());
+            return (id, Client((await Client().Send(HttpMethod.Post, "/auth/user", new { username = email, password = "secret" })).Get("token")));
         }
 
         protected override void Dispose(bool disposing)
@@ -95,15 +95,20 @@ namespace TaltaVel.Tests
         // Sends the request, requires a success and gives the JSON answer (Undefined when empty).
         public static async Task<JsonElement> Send(this HttpClient client, HttpMethod method, string url, object body = null)
         {
-            var response = await client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) });
+            var response = await client.SendAsync(new HttpRequestMessage(method, url) { Content = JsonContent.Create(body) });
             var text = await response.Content.ReadAsStringAsync();
             Assert.True(response.IsSuccessStatusCode, $"{method} {url}: {(int)response.StatusCode} {text}");
             return text.Length == 0 ? default : JsonDocument.Parse(text).RootElement;
         }
 
+        public static string Get(this JsonElement json, string name)
+        {
+            return json.GetProperty(name).ToString();
+        }
+
         public static async Task<int> Status(this HttpClient client, HttpMethod method, string url, object body = null)
         {
-            return (int)(await client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) })).StatusCode;
+            return (int)(await client.SendAsync(new HttpRequestMessage(method, url) { Content = JsonContent.Create(body) })).StatusCode;
         }
     }
 

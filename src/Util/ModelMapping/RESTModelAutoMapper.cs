@@ -4,15 +4,8 @@ using TaltaVel.Models.ResponseModels;
 
 namespace TaltaVel.Util.ModelMapping
 {
-    public class RESTModelAutoMapper : IRESTModelMapper
+    public class RESTModelAutoMapper(IMapper mapper) : IRESTModelMapper
     {
-        private readonly IMapper mapper;
-
-        public RESTModelAutoMapper(IMapper mapper)
-        {
-            this.mapper = mapper;
-        }
-
         // The user's own fields, with the rights from the company user.
         public UserInfoResponseModel GetUserResponseModel(User user, CompanyUser companyUser)
         {

@@ -3,16 +3,10 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Services
 {
-    public class BackofficeService
+    public class BackofficeService(IPostNumberRepository postNumberRepository)
     {
         // Tab-separated: Postnummer, Poststed, Kommunenummer, Kommunenavn.
         private static readonly string PostNumberFile = Path.Combine(AppContext.BaseDirectory, "Data", "postnumbers.tsv");
-        private readonly IPostNumberRepository postNumberRepository;
-
-        public BackofficeService(IPostNumberRepository postNumberRepository)
-        {
-            this.postNumberRepository = postNumberRepository;
-        }
 
         public async Task UpdateAllPostNumbersFromFile()
         {

@@ -3,17 +3,8 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Services
 {
-    public class CarService
+    public class CarService(ICarRepository carRepository, EmailService emailService)
     {
-        private readonly ICarRepository carRepository;
-        private readonly EmailService emailService;
-
-        public CarService(ICarRepository carRepository, EmailService emailService)
-        {
-            this.carRepository = carRepository;
-            this.emailService = emailService;
-        }
-
         public Task Add(Car car)
         {
             return carRepository.Add(car);

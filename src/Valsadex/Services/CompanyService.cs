@@ -6,29 +6,10 @@ using Valsadex.Services.Models;
 
 namespace Valsadex.Services
 {
-    public class CompanyService
+    public class CompanyService(ICompanyRepository companyRepository, ICompanyUserRespoitory companyUserRepository, IUserRepository userRepository,
+        ICompanyPostNumberRepository companyPostNumberRepository, ICompanyPickupGroupRepository companyPickupGroupRepository,
+        ICompanySmsSettingRepository companySmsSettingRepository, IServiceModelMapper modelMapper)
     {
-        private readonly ICompanyRepository companyRepository;
-        private readonly ICompanyUserRespoitory companyUserRepository;
-        private readonly IUserRepository userRepository;
-        private readonly ICompanyPostNumberRepository companyPostNumberRepository;
-        private readonly ICompanyPickupGroupRepository companyPickupGroupRepository;
-        private readonly ICompanySmsSettingRepository companySmsSettingRepository;
-        private readonly IServiceModelMapper modelMapper;
-
-        public CompanyService(ICompanyRepository companyRepository, ICompanyUserRespoitory companyUserRepository, IUserRepository userRepository,
-            ICompanyPostNumberRepository companyPostNumberRepository, ICompanyPickupGroupRepository companyPickupGroupRepository,
-            ICompanySmsSettingRepository companySmsSettingRepository, IServiceModelMapper modelMapper)
-        {
-            this.companyRepository = companyRepository;
-            this.companyUserRepository = companyUserRepository;
-            this.userRepository = userRepository;
-            this.companyPostNumberRepository = companyPostNumberRepository;
-            this.companyPickupGroupRepository = companyPickupGroupRepository;
-            this.companySmsSettingRepository = companySmsSettingRepository;
-            this.modelMapper = modelMapper;
-        }
-
         public Task<List<Company>> GetAllCompanies()
         {
             return companyRepository.GetAll();

@@ -3,17 +3,8 @@ using Valsadex.Services.Email;
 
 namespace Valsadex.Services
 {
-    public class EmailService
+    public class EmailService(IEmailSender emailSender, EmailConfiguration configuration)
     {
-        private readonly IEmailSender emailSender;
-        private readonly EmailConfiguration configuration;
-
-        public EmailService(IEmailSender emailSender, EmailConfiguration configuration)
-        {
-            this.emailSender = emailSender;
-            this.configuration = configuration;
-        }
-
         public Task SendEmail(string toEmail, string toName, string subject, string htmlContent)
         {
             return emailSender.SendEmail(configuration.SenderEmail, configuration.SenderName, toEmail, toName, subject, htmlContent);

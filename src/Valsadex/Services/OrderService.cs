@@ -6,42 +6,11 @@ using Valsadex.Services.Util.SMS;
 
 namespace Valsadex.Services
 {
-    public class OrderService
+    public class OrderService(IOrdersRepository orderRepository, ICompanyRepository companyRepository, IPickupGroupRepository pickupGroupRepository,
+        IOrderImageRepository orderImageRepository, IPickupImageRepository pickupImageRepository, IOrderIssueMessageRepository issueMessageRepository,
+        IOrderLogRepository orderLogRepository, ICompanySmsSettingRepository companySmsSettingRepository, IUserRepository userRepository,
+        EmailService emailService, SMSService smsService, CustomerMessageDesriptionConfig customerMessages, IServiceModelMapper modelMapper)
     {
-        private readonly IOrdersRepository orderRepository;
-        private readonly ICompanyRepository companyRepository;
-        private readonly IPickupGroupRepository pickupGroupRepository;
-        private readonly IOrderImageRepository orderImageRepository;
-        private readonly IPickupImageRepository pickupImageRepository;
-        private readonly IOrderIssueMessageRepository issueMessageRepository;
-        private readonly IOrderLogRepository orderLogRepository;
-        private readonly ICompanySmsSettingRepository companySmsSettingRepository;
-        private readonly IUserRepository userRepository;
-        private readonly EmailService emailService;
-        private readonly SMSService smsService;
-        private readonly CustomerMessageDesriptionConfig customerMessages;
-        private readonly IServiceModelMapper modelMapper;
-
-        public OrderService(IOrdersRepository orderRepository, ICompanyRepository companyRepository, IPickupGroupRepository pickupGroupRepository,
-            IOrderImageRepository orderImageRepository, IPickupImageRepository pickupImageRepository, IOrderIssueMessageRepository issueMessageRepository,
-            IOrderLogRepository orderLogRepository, ICompanySmsSettingRepository companySmsSettingRepository, IUserRepository userRepository,
-            EmailService emailService, SMSService smsService, CustomerMessageDesriptionConfig customerMessages, IServiceModelMapper modelMapper)
-        {
-            this.orderRepository = orderRepository;
-            this.companyRepository = companyRepository;
-            this.pickupGroupRepository = pickupGroupRepository;
-            this.orderImageRepository = orderImageRepository;
-            this.pickupImageRepository = pickupImageRepository;
-            this.issueMessageRepository = issueMessageRepository;
-            this.orderLogRepository = orderLogRepository;
-            this.companySmsSettingRepository = companySmsSettingRepository;
-            this.userRepository = userRepository;
-            this.emailService = emailService;
-            this.smsService = smsService;
-            this.customerMessages = customerMessages;
-            this.modelMapper = modelMapper;
-        }
-
         public async Task<List<PickupOrderDetail>> GetAllOrders()
         {
             return await GetDetails(await orderRepository.GetAll());

@@ -3,19 +3,8 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Services
 {
-    public class PickupGroupService
+    public class PickupGroupService(IPickupGroupRepository pickupGroupRepository, ICompanyPostNumberRepository companyPostNumberRepository, ICompanyPickupGroupRepository companyPickupGroupRepository)
     {
-        private readonly IPickupGroupRepository pickupGroupRepository;
-        private readonly ICompanyPostNumberRepository companyPostNumberRepository;
-        private readonly ICompanyPickupGroupRepository companyPickupGroupRepository;
-
-        public PickupGroupService(IPickupGroupRepository pickupGroupRepository, ICompanyPostNumberRepository companyPostNumberRepository, ICompanyPickupGroupRepository companyPickupGroupRepository)
-        {
-            this.pickupGroupRepository = pickupGroupRepository;
-            this.companyPostNumberRepository = companyPostNumberRepository;
-            this.companyPickupGroupRepository = companyPickupGroupRepository;
-        }
-
         public async Task<PickupGroup> AddNewPickupGroup(PickupGroup pickupGroup)
         {
             await pickupGroupRepository.Add(pickupGroup);

@@ -3,19 +3,8 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Services
 {
-    public class PickupRouteService
+    public class PickupRouteService(IPickupRouteRepository pickupRouteRepository, IOrdersRepository orderRepository, IOrderLogRepository orderLogRepository)
     {
-        private readonly IPickupRouteRepository pickupRouteRepository;
-        private readonly IOrdersRepository orderRepository;
-        private readonly IOrderLogRepository orderLogRepository;
-
-        public PickupRouteService(IPickupRouteRepository pickupRouteRepository, IOrdersRepository orderRepository, IOrderLogRepository orderLogRepository)
-        {
-            this.pickupRouteRepository = pickupRouteRepository;
-            this.orderRepository = orderRepository;
-            this.orderLogRepository = orderLogRepository;
-        }
-
         public Task<List<PickupRoute>> GetAllRoutesByCompanyId(string companyId)
         {
             return pickupRouteRepository.Find(x => x.CompanyId == companyId);

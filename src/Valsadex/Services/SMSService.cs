@@ -3,17 +3,8 @@ using Valsadex.Services.Util.SMS;
 
 namespace Valsadex.Services
 {
-    public class SMSService
+    public class SMSService(ISMSSender smsSender, SMSConfig config)
     {
-        private readonly ISMSSender smsSender;
-        private readonly SMSConfig config;
-
-        public SMSService(ISMSSender smsSender, SMSConfig config)
-        {
-            this.smsSender = smsSender;
-            this.config = config;
-        }
-
         // Without a sender name, the default sender of the SMS settings is used.
         public Task SendSMS(string recipient, string content, string sender = null)
         {

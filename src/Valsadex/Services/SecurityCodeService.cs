@@ -5,21 +5,8 @@ using Valsadex.Services.Util.OTP;
 
 namespace Valsadex.Services
 {
-    public class SecurityCodeService
+    public class SecurityCodeService(ISecurityCodeRespository securityCodeRepository, IUserRepository userRepository, SMSService smsService, SecurityCodeSettings settings)
     {
-        private readonly ISecurityCodeRespository securityCodeRepository;
-        private readonly IUserRepository userRepository;
-        private readonly SMSService smsService;
-        private readonly SecurityCodeSettings settings;
-
-        public SecurityCodeService(ISecurityCodeRespository securityCodeRepository, IUserRepository userRepository, SMSService smsService, SecurityCodeSettings settings)
-        {
-            this.securityCodeRepository = securityCodeRepository;
-            this.userRepository = userRepository;
-            this.smsService = smsService;
-            this.settings = settings;
-        }
-
         public async Task SendOTP(string mobileNumber)
         {
             if ((await userRepository.Count(x => x.MobileNumber == mobileNumber)) == 0)

@@ -4,19 +4,8 @@ using Valsadex.Services.Util.Encryption;
 
 namespace Valsadex.Services
 {
-    public class UserService
+    public class UserService(IUserRepository userRepository, ICompanyUserRespoitory companyUserRepository, IEncryptor encryptor)
     {
-        private readonly IUserRepository userRepository;
-        private readonly ICompanyUserRespoitory companyUserRepository;
-        private readonly IEncryptor encryptor;
-
-        public UserService(IUserRepository userRepository, ICompanyUserRespoitory companyUserRepository, IEncryptor encryptor)
-        {
-            this.userRepository = userRepository;
-            this.companyUserRepository = companyUserRepository;
-            this.encryptor = encryptor;
-        }
-
         public async Task<User> RegisterUser(User user)
         {
             user.Password = encryptor.Encrypt(user.Password);

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CarRepository : MongoRepository<Car>, ICarRepository
+    public class CarRepository(IMongoDBContext context) : MongoRepository<Car>(context), ICarRepository
     {
-        public CarRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CompanyPickupGroupRepository : MongoRepository<CompanyPickupGroup>, ICompanyPickupGroupRepository
+    public class CompanyPickupGroupRepository(IMongoDBContext context) : MongoRepository<CompanyPickupGroup>(context), ICompanyPickupGroupRepository
     {
-        public CompanyPickupGroupRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CompanyPostNumberRepository : MongoRepository<CompanyPostNumber>, ICompanyPostNumberRepository
+    public class CompanyPostNumberRepository(IMongoDBContext context) : MongoRepository<CompanyPostNumber>(context), ICompanyPostNumberRepository
     {
-        public CompanyPostNumberRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

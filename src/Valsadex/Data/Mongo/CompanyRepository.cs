@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CompanyRepository : MongoRepository<Company>, ICompanyRepository
+    public class CompanyRepository(IMongoDBContext context) : MongoRepository<Company>(context), ICompanyRepository
     {
-        public CompanyRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CompanySmsSettingRepository : MongoRepository<CompanySmsSetting>, ICompanySmsSettingRepository
+    public class CompanySmsSettingRepository(IMongoDBContext context) : MongoRepository<CompanySmsSetting>(context), ICompanySmsSettingRepository
     {
-        public CompanySmsSettingRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

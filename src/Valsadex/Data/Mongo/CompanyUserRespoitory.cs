@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class CompanyUserRespoitory : MongoRepository<CompanyUser>, ICompanyUserRespoitory
+    public class CompanyUserRespoitory(IMongoDBContext context) : MongoRepository<CompanyUser>(context), ICompanyUserRespoitory
     {
-        public CompanyUserRespoitory(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class ExternalApplicationRepository : MongoRepository<ExternalApplication>, IExternalApplicationRepository
+    public class ExternalApplicationRepository(IMongoDBContext context) : MongoRepository<ExternalApplication>(context), IExternalApplicationRepository
     {
-        public ExternalApplicationRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class OrderImageRepository : MongoRepository<OrderImage>, IOrderImageRepository
+    public class OrderImageRepository(IMongoDBContext context) : MongoRepository<OrderImage>(context), IOrderImageRepository
     {
-        public OrderImageRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

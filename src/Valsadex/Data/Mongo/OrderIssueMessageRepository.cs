@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class OrderIssueMessageRepository : MongoRepository<OrderIssueMessage>, IOrderIssueMessageRepository
+    public class OrderIssueMessageRepository(IMongoDBContext context) : MongoRepository<OrderIssueMessage>(context), IOrderIssueMessageRepository
     {
-        public OrderIssueMessageRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class OrderLogRepository : MongoRepository<OrderLog>, IOrderLogRepository
+    public class OrderLogRepository(IMongoDBContext context) : MongoRepository<OrderLog>(context), IOrderLogRepository
     {
-        public OrderLogRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

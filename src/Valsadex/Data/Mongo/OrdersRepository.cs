@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class OrdersRepository : MongoRepository<PickupOrder>, IOrdersRepository
+    public class OrdersRepository(IMongoDBContext context) : MongoRepository<PickupOrder>(context), IOrdersRepository
     {
-        public OrdersRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class PickupGroupRepository : MongoRepository<PickupGroup>, IPickupGroupRepository
+    public class PickupGroupRepository(IMongoDBContext context) : MongoRepository<PickupGroup>(context), IPickupGroupRepository
     {
-        public PickupGroupRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

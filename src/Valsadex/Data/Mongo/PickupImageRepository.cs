@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class PickupImageRepository : MongoRepository<PickupImage>, IPickupImageRepository
+    public class PickupImageRepository(IMongoDBContext context) : MongoRepository<PickupImage>(context), IPickupImageRepository
     {
-        public PickupImageRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class PickupRouteRepository : MongoRepository<PickupRoute>, IPickupRouteRepository
+    public class PickupRouteRepository(IMongoDBContext context) : MongoRepository<PickupRoute>(context), IPickupRouteRepository
     {
-        public PickupRouteRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

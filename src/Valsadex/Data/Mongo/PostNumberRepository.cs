@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class PostNumberRepository : MongoRepository<PostNumber>, IPostNumberRepository
+    public class PostNumberRepository(IMongoDBContext context) : MongoRepository<PostNumber>(context), IPostNumberRepository
     {
-        public PostNumberRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

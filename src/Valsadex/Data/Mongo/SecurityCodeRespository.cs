@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class SecurityCodeRespository : MongoRepository<SecurityCode>, ISecurityCodeRespository
+    public class SecurityCodeRespository(IMongoDBContext context) : MongoRepository<SecurityCode>(context), ISecurityCodeRespository
     {
-        public SecurityCodeRespository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

@@ -3,10 +3,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.Mongo
 {
-    public class UserRepository : MongoRepository<User>, IUserRepository
+    public class UserRepository(IMongoDBContext context) : MongoRepository<User>(context), IUserRepository
     {
-        public UserRepository(IMongoDBContext context) : base(context)
-        {
-        }
     }
 }

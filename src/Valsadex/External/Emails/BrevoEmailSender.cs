@@ -5,15 +5,8 @@ using Valsadex.External.API;
 namespace Valsadex.External.Emails
 {
     // Sends through Brevo's transactional email endpoint.
-    public class BrevoEmailSender : IEmailSender
+    public class BrevoEmailSender(BrevoEmailConfig config) : IEmailSender
     {
-        private readonly BrevoEmailConfig config;
-
-        public BrevoEmailSender(BrevoEmailConfig config)
-        {
-            this.config = config;
-        }
-
         public async Task SendEmail(string senderEmail, string senderName, string toEmail, string toName, string subject, string htmlContent)
         {
             using var client = new HttpClient();

@@ -5,15 +5,8 @@ using Valsadex.External.API;
 namespace Valsadex.External.SMS
 {
     // Sends through Brevo's transactional SMS endpoint.
-    public class BrevoSMSSender : ISMSSender
+    public class BrevoSMSSender(BrevoSMSConfig config) : ISMSSender
     {
-        private readonly BrevoSMSConfig config;
-
-        public BrevoSMSSender(BrevoSMSConfig config)
-        {
-            this.config = config;
-        }
-
         public async Task SendSMS(string sender, string recipient, string content)
         {
             using var client = new HttpClient();

@@ -6,15 +6,8 @@ using Valsadex.Services.Models;
 
 namespace Valsadex.Services.Util.ObjectMapping
 {
-    public class ServiceModelAutoMapper : IServiceModelMapper
+    public class ServiceModelAutoMapper(IMapper mapper) : IServiceModelMapper
     {
-        private readonly IMapper mapper;
-
-        public ServiceModelAutoMapper(IMapper mapper)
-        {
-            this.mapper = mapper;
-        }
-
         public PickupOrderDetail GetPickupOrderDetail(PickupOrder order, Company company, PickupGroup pickupGroup)
         {
             var detail = mapper.Map<PickupOrderDetail>(order);
