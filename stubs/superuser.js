@@ -1,6 +1,5 @@
-// Makes a registered user a super user in the MongoDB stand-in (or a real MongoDB), standing in for
-// mongosh, which this machine lacks: it sends one update command over the wire protocol.
-// Usage: node superuser.js <email> [port] [database]  (defaults 27017 and TaltaVel, as in appsettings.json)
+// Stands in for mongosh, which this machine lacks: makes a registered user a super user in the MongoDB
+// stand-in by one update command. Usage: node superuser.js <email> [port] [database]
 const net = require('net');
 const { BSON } = require('bson');
 
@@ -18,5 +17,4 @@ socket.on('data', chunk => {
   const result = BSON.deserialize(reply.subarray(21));
   console.log(result.ok ? `${result.n} user(s) made super user` : result.errmsg);
   socket.end();
-  process.exitCode = result.ok && result.n ? 0 : 1;
 });

@@ -4,7 +4,6 @@ using Valsadex.External.API;
 
 namespace Valsadex.External.Emails
 {
-    // Sends through Brevo's transactional email endpoint.
     public class BrevoEmailSender(BrevoEmailConfig config) : IEmailSender
     {
         public async Task SendEmail(string senderEmail, string senderName, string toEmail, string toName, string subject, string htmlContent)

@@ -4,7 +4,6 @@ using Valsadex.External.API;
 
 namespace Valsadex.External.SMS
 {
-    // Sends through Brevo's transactional SMS endpoint.
     public class BrevoSMSSender(BrevoSMSConfig config) : ISMSSender
     {
         public async Task SendSMS(string sender, string recipient, string content)
