@@ -1,6 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
-using Valsadex.Data.API;
-
 namespace TaltaVel.Tests
 {
     [Collection("app")]
@@ -67,9 +64,7 @@ namespace TaltaVel.Tests
             Assert.Empty((await super.Send(Get, $"/orders/byCompany/{company}/unhandled")).EnumerateArray());
             Assert.Contains(order, (await super.Send(Get, $"/orders/byCompany/{company}/handled")).ToString());
 
-            using var scope = app.Services.CreateScope();
-            var logs = await scope.ServiceProvider.GetRequiredService<IOrderLogRepository>().Find(l => l.OrderId == order);
-            Assert.Equal(new[] { userId, superId, superId, superId }, logs.Select(l => l.UserId));
+            Assert.Equal(new[] { userId, superId, superId, superId }, await app.LogWriters(order));
         }
 
         [Fact]

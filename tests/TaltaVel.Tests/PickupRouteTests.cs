@@ -18,7 +18,7 @@ namespace TaltaVel.Tests
         [Fact]
         public async Task OrdersAreAddedLastReorderedAndRemoved()
         {
-            var (_, user) = await app.NewUser();
+            var (userId, user) = await app.NewUser();
             var route = (await user.Send(Post, "/companies/c1/pickupRoutes", new { name = "Friday" })).Get("id");
             var orders = new List<string>();
             foreach (var address in new[] { "A", "B", "C" })
@@ -29,6 +29,7 @@ namespace TaltaVel.Tests
             await user.Send(Delete, $"/companies/c1/pickupRoutes/{route}/orders/{orders[1]}");
             await user.Send(Post, $"/companies/c1/pickupRoutes/{route}/orders", new { orderId = orders[1] });
             Assert.Equal("ACB", string.Concat((await user.Send(Get, $"/orders/byPickupRoute/{route}")).EnumerateArray().Select(o => o.Get("address"))));
+            Assert.Equal(new[] { userId, userId, userId }, await app.LogWriters(orders[1]));
             await user.Send(Patch, "/orders/orderInRoute", new[] { new { id = orders[2], orderInRoute = 0 }, new { id = orders[0], orderInRoute = 1 } });
             Assert.Equal("CAB", string.Concat((await user.Send(Get, $"/orders/byPickupRoute/{route}")).EnumerateArray().Select(o => o.Get("address"))));
         }

@@ -11,8 +11,7 @@ using Valsadex.Data.API;
 
 namespace TaltaVel.Tests
 {
-    // The API on the MongoDB and Brevo stand-ins of stubs/, which it starts on free ports; it keeps
-    // what the Brevo stand-in prints.
+    // The API on the MongoDB and Brevo stand-ins of stubs/, started on free ports; keeps what they print.
     public class TestApp : WebApplicationFactory<Program>
     {
         private readonly List<Process> stubs = new();
@@ -67,7 +66,7 @@ namespace TaltaVel.Tests
             return client;
         }
 
-        // Registers a new user, a super user when asked (in the database, as no route makes one), and logs in.
+        // Registers and logs in a new user; no route makes a super user, so that is done in the database.
         public async Task<(string Id, HttpClient Client)> NewUser(bool superUser = false, string mobileNumber = null)
         {
             var email = Guid.NewGuid() + "@example.com";
@@ -81,6 +80,12 @@ namespace TaltaVel.Tests
                 await users.Update(stored);
             }
             return (id, Client((await Client().Send(HttpMethod.Post, "/auth/user", new { username = email, password = "secret" })).Get("token")));
+        }
+
+        public async Task<IEnumerable<string>> LogWriters(string orderId)
+        {
+            using var scope = Services.CreateScope();
+            return (await scope.ServiceProvider.GetRequiredService<IOrderLogRepository>().Find(l => l.OrderId == orderId)).Select(l => l.UserId);
         }
 
         protected override void Dispose(bool disposing)
