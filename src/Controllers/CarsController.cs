@@ -20,6 +20,7 @@ namespace TaltaVel.Controllers
 
         }
         [HttpPost]
+        [Authorize]
         public async Task<IActionResult> AddNewCar(Car car) {
             await carService.Add(car);
             return Ok(car);
@@ -27,7 +28,7 @@ namespace TaltaVel.Controllers
 
 
         [HttpPost("list")]
-
+        [Authorize]
         public async Task<IActionResult> Add([FromBody] List<Car> cars)
         {
             await carService.Add(cars);
@@ -52,6 +53,7 @@ namespace TaltaVel.Controllers
                 return Ok(cars);
             }
         [HttpPut]
+        [Authorize]
         public async Task<IActionResult> Update(Car car)
         {
             await carService.Update(car);
@@ -60,6 +62,7 @@ namespace TaltaVel.Controllers
 
 
         [HttpDelete]
+        [Authorize]
         public async Task<IActionResult> DeleteById(string id)
         {
             await carService.DeleteById(id);

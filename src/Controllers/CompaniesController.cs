@@ -220,14 +220,16 @@ namespace TaltaVel.Controllers
 
         [HttpPost]
         [Route("{companyId}/smssettings")]
+        [AuthorizeSuperUser]
         public async Task<IActionResult> CreateSmsSettings(string companyId,CompanySmsSetting companysmssettings)
         {
+            companysmssettings.CompanyId = companyId;
             companysmssettings = await companyService.AddCompanySmsSettings(companysmssettings); 
             return Ok(companysmssettings);
         }
 
         [HttpPut("{companyId}/smssettings")]
-
+        [AuthorizeSuperUser]
         public async Task<IActionResult> updateSmsSettings(CompanySmsSetting companysmssettings)
         {
             companysmssettings = await companyService.UpdateCompanySmsSettings(companysmssettings);

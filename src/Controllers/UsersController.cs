@@ -33,7 +33,7 @@ namespace TaltaVel.Controllers
         }
 
         [HttpGet]
-        [Authorize]
+        [AuthorizeSuperUser]
         public async Task<IActionResult> GetAllUsers()
         {
             var users = await userService.GetAllUsers();
@@ -80,6 +80,7 @@ namespace TaltaVel.Controllers
         [Authorize]
         public async Task<IActionResult> UpdateUser(User user)
         {
+            user.Id = loggedInUser.UserId;
             var updated = await userService.UpdateUser(user);
             return Ok(updated);
         }

@@ -28,9 +28,7 @@ namespace TaltaVel.Logging
             this.additionalInfoParams.Add("UserId", loggedInUser?.UserId);
             this.additionalInfoParams.Add("UserName", loggedInUser?.Name);
             this.additionalInfoParams.Add("UserEmail", loggedInUser?.Email);
-            // Only the accessor is null-checked; with no current request HttpContext is null and
-            // this line throws.
-            this.additionalInfoParams.Add("RequestPath", contextAccessor?.HttpContext.Request.Path.ToString());
+            this.additionalInfoParams.Add("RequestPath", contextAccessor?.HttpContext?.Request.Path.ToString());
         }
 
         public void LogException(Exception exception)

@@ -27,7 +27,7 @@ namespace TaltaVel.Logging
                 loggedInUser.UserId,
                 loggedInUser.Email,
                 loggedInUser.Name,
-                contextAccessor?.HttpContext.Request.Path
+                contextAccessor?.HttpContext?.Request.Path
             };
         }
         
@@ -65,9 +65,7 @@ namespace TaltaVel.Logging
 
         public void LogException(Exception exception)
         {
-            // Here the extra text comes before the message, and the exception text is joined in as
-            // plain text, so braces in it are read as template holes.
-            logger.LogError(exception, additionalInfo + ", Message: " + exception.Message, additionalInfoParams);
+            logger.LogError(exception, additionalInfo + ", Message: {Message}", [.. additionalInfoParams, exception.Message]);
         }
 
         private object[] CombineWithAdditionalInfo(object[] data)

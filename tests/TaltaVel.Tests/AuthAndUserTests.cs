@@ -31,7 +31,7 @@ namespace TaltaVel.Tests
             var mobile = TestApp.NewMobile();
             var (id, _) = await app.NewUser(mobileNumber: mobile);
             await app.Client().Send(Post, "/auth/otp/mobile", new { mobileNumber = mobile });
-            var code = int.Parse(app.Printed($"to {mobile}: Your code is ").Split(' ').Last());
+            var code = int.Parse(app.Printed($"to {mobile}: Your code is ", 5000).Split(' ').Last());
             Assert.Equal(401, await app.Client().Status(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code ^ 1 }));
             Assert.Equal(id, (await app.Client().Send(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code })).Get("userId"));
             Assert.Equal(401, await app.Client().Status(Post, "/auth/bymobile", new { mobileNumber = mobile, otp = code }));
@@ -48,12 +48,12 @@ namespace TaltaVel.Tests
             var eveId = eve.Get("id");
             var (plainId, plain) = await app.NewUser();
             var (_, super) = await app.NewUser(superUser: true);
-            Assert.Equal(403, await plain.Status(Get, $"/users/{eveId}"));
-            Assert.Contains(eveId, (await plain.Send(Get, "/users")).ToString());
+            Assert.Equal(403, await plain.Status(Get, "/users"));
+            Assert.Contains(eveId, (await super.Send(Get, "/users")).ToString());
             Assert.Equal("True", (await super.Send(Patch, $"/users/{eveId}/isSuperUser", new { value = true })).Get("isSuperUser"));
             Assert.Equal("True", (await super.Send(Get, $"/users/{eveId}")).Get("isSuperUser"));
 
-            Assert.Equal("Renamed", (await plain.Send(Put, "/users", new { id = plainId, name = "Renamed", email = "renamed@example.com" })).Get("name"));
+            Assert.Equal("Renamed", (await plain.Send(Put, "/users", new { id = eveId, name = "Renamed", email = "renamed@example.com" })).Get("name"));
             await app.Client().Send(Post, "/auth/user", new { username = "renamed@example.com", password = "secret" });
 
             var company = (await super.Send(Post, "/companies", new { name = "Rights AS" })).Get("id");
@@ -73,6 +73,8 @@ namespace TaltaVel.Tests
             var wrongKey = app.WithWebHostBuilder(b => b.UseSetting("Brevo:SMS:ApiKey", "wrong").ConfigureServices(s => s.AddSingleton<ILoggerProvider>(log)));
             Assert.Equal(500, await wrongKey.CreateClient().Status(Post, "/auth/otp/mobile", new { mobileNumber = mobile }));
             Assert.Contains(log.Lines, l => l.Contains("Request Path /auth/otp/mobile") && l.Contains("SendSMS failed"));
+            await wrongKey.CreateClient().Status(Get, "/cars/{x}");
+            Assert.Contains(log.Lines, l => l.Contains("Message: '{x}'"));
             Assert.Contains("/Orders/{orderId}/pickupStatus", (await app.Client().Send(Get, "/swagger/v1/swagger.json")).Get("paths"));
         }
 

@@ -10,7 +10,8 @@ namespace TaltaVel.Tests
             var color = Guid.NewGuid().ToString();
             var van = (await user.Send(Post, "/cars", new { name = "Van", color })).Get("id");
             await user.Send(Post, "/cars/list", new[] { new { name = "Truck", color }, new { name = "Bus", color = "other" } });
-            Assert.Equal(401, await app.Client().Status(Get, $"/cars?color={color}"));
+            foreach (var method in new[] { Get, Post, Put, Delete })
+                Assert.Equal(401, await app.Client().Status(method, $"/cars?color={color}"));
             Assert.Equal(new[] { "Van", "Truck" }, (await user.Send(Get, $"/cars?color={color}")).EnumerateArray().Select(c => c.Get("name")));
             await user.Send(Put, "/cars", new { id = van, name = "Big van", color });
             Assert.Equal("Big van", (await user.Send(Get, $"/cars/{van}")).Get("name"));

@@ -13,7 +13,8 @@ namespace TaltaVel.Tests
             await super.Send(Put, "/companies", new { id = company, name = "Members AS" });
             Assert.Equal("Members AS", (await user.Send(Get, url)).Get("name"));
             Assert.Contains(company, (await super.Send(Get, "/companies")).ToString());
-            Assert.Equal(403, await user.Status(Get, "/companies"));
+            foreach (var method in new[] { Post, Put })
+                Assert.Equal(403, await user.Status(method, url + "/smssettings", new { companyId = company }));
             Assert.Contains(userId, (await super.Send(Get, $"{url}/users/notInCompany")).ToString());
             Assert.Equal("Tester", (await super.Send(Post, $"{url}/users", new { userId })).Get("userName"));
             Assert.Contains("Tester", (await super.Send(Get, $"{url}/users")).ToString());
@@ -50,7 +51,7 @@ namespace TaltaVel.Tests
             Assert.Equal("1", (await super.Send(Get, $"{url}/pickupGroups/count")).Get("count"));
             Assert.Equal("g2", (await super.Send(Get, $"{url}/pickupGroups"))[0].Get("pickupGroupId"));
 
-            var setting = (await super.Send(Post, $"{url}/smssettings", new { companyId = company, senderName = "Area" })).Get("id");
+            var setting = (await super.Send(Post, $"{url}/smssettings", new { senderName = "Area" })).Get("id");
             await super.Send(Put, $"{url}/smssettings", new { id = setting, companyId = company, senderName = "AreaAS" });
             Assert.Equal("AreaAS", (await super.Send(Get, $"{url}/smssettings")).Get("senderName"));
         }

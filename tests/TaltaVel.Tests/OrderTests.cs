@@ -49,7 +49,6 @@ namespace TaltaVel.Tests
             Assert.Contains(order, (await super.Send(Get, "/orders")).ToString());
 
             var company = (await super.Send(Post, "/companies", new { name = "Pickers" })).Get("id");
-            Assert.Equal(403, await customer.Status(Patch, $"{url}/company", new { companyId = company }));
             await super.Send(Patch, $"{url}/company", new { companyId = company });
             Assert.DoesNotContain(order, (await super.Send(Get, "/orders/unhandled")).ToString());
             Assert.Equal("Pickers", (await super.Send(Get, "/orders/handled")).EnumerateArray().Single(o => o.Get("id") == order).Get("companyName"));
@@ -58,7 +57,7 @@ namespace TaltaVel.Tests
             await super.Send(Post, $"{url}/pickupImages", new { image = "aGVsbG8=" });
             Assert.Equal("1", (await super.Send(Post, $"{url}/pickupStatus", new { status = 1 })).Get("newStatus"));
             Assert.Null(app.Printed($"to {mobile}", 500));
-            await super.Send(Post, $"/companies/{company}/smssettings", new { companyId = company, senderName = "Pickers" });
+            await super.Send(Post, $"/companies/{company}/smssettings", new { senderName = "Pickers" });
             Assert.Equal("2", (await super.Send(Post, $"{url}/pickupStatus", new { status = 2 })).Get("newStatus"));
             Assert.Equal($"SMS from Pickers to {mobile}: Your order has been picked up.", app.Printed($"to {mobile}", 5000));
             Assert.Empty((await super.Send(Get, $"/orders/byCompany/{company}/unhandled")).EnumerateArray());

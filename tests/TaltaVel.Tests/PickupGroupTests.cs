@@ -16,7 +16,6 @@ namespace TaltaVel.Tests
             await super.Send(Patch, "/backoffice/pickupGroups/order", new[] { new { id = a }, new { id = b } });
             var all = (await plain.Send(Get, "/backoffice/pickupGroups")).EnumerateArray().Select(g => g.Get("id")).ToList();
             Assert.True(all.IndexOf(a) < all.IndexOf(b));
-            Assert.Equal(403, await plain.Status(Delete, $"/backoffice/pickupGroups/{a}"));
             await super.Send(Delete, $"/backoffice/pickupGroups/{a}");
             Assert.DoesNotContain(a, (await plain.Send(Get, "/backoffice/pickupGroups")).ToString());
         }

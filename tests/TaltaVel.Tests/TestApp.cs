@@ -106,15 +106,10 @@ namespace TaltaVel.Tests
             return text.Length == 0 ? default : JsonDocument.Parse(text).RootElement;
         }
 
-        public static string Get(this JsonElement json, string name)
-        {
-            return json.GetProperty(name).ToString();
-        }
+        public static string Get(this JsonElement json, string name) => json.GetProperty(name).ToString();
 
-        public static async Task<int> Status(this HttpClient client, HttpMethod method, string url, object body = null)
-        {
-            return (int)(await client.SendAsync(new HttpRequestMessage(method, url) { Content = JsonContent.Create(body) })).StatusCode;
-        }
+        public static async Task<int> Status(this HttpClient client, HttpMethod method, string url, object body = null) =>
+            (int)(await client.SendAsync(new HttpRequestMessage(method, url) { Content = JsonContent.Create(body) })).StatusCode;
     }
 
     [CollectionDefinition("app")]

@@ -53,8 +53,9 @@ namespace TaltaVel.Controllers.BackOffice
 
         [HttpPut("{id}")]
         [AuthorizeSuperUser]
-        public async Task<IActionResult> Update(PickupGroup pickupGroup)
+        public async Task<IActionResult> Update(string id, PickupGroup pickupGroup)
         {
+            pickupGroup.Id = id;
             await pickuGroupService.UpdatePickupGroup(pickupGroup);
             return Ok(pickupGroup);
         }
