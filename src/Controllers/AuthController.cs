@@ -53,7 +53,7 @@ namespace TaltaVel.Controllers
         }
 
         [HttpPost("bymobile")]
-        public async Task<IActionResult> AuthenticateMyMobileNumber(MobileNumberTokenRequestModel otp)
+        public async Task<IActionResult> AuthenticateByMobileNumber(MobileNumberTokenRequestModel otp)
         {
             // A null result, such as a wrong or expired code, gives 401.
             var user = await authService.AuthenticateByMobileOTP(otp.MobileNumber, otp.OTP);

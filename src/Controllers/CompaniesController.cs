@@ -141,7 +141,7 @@ namespace TaltaVel.Controllers
         [Route("{companyId}/companypostnumber/{companypostnumberid}")]
         [HttpDelete]
         [AuthorizeSuperUser]
-        public async Task<IActionResult> deleteCompanyPostNuberById(string companypostnumberid)
+        public async Task<IActionResult> deleteCompanyPostNumberById(string companypostnumberid)
         {
             bool deleted = await this.companyService.DeleteCompanyPostNumberByID(companypostnumberid);
             return Ok(deleted);

@@ -233,7 +233,7 @@ namespace TaltaVel.Controllers
 
         [HttpPatch("orderInRoute")]
 
-        public async Task<IActionResult> UpdateCompany(List<PickupOrder> orders)
+        public async Task<IActionResult> UpdateOrderInRoute(List<PickupOrder> orders)
         {
             await this.orderService.UpdateOrderInRoute(orders);
 

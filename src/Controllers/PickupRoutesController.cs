@@ -36,14 +36,14 @@ namespace TaltaVel.Controllers
         }
 
         [HttpGet("companies/{companyId}/pickupRoutes/{routeId}")]
-        public async Task<IActionResult> GetPikcupRouteById(string companyId, string routeId)
+        public async Task<IActionResult> GetPickupRouteById(string companyId, string routeId)
         {
             var route = await pickupRouteService.GetPickupRouteById(routeId);
             return Ok(route);
         }
 
         [HttpPut("companies/{companyId}/pickupRoutes/{routeId}")]
-        public async Task<IActionResult> UpdateTheOrderInRoute(string companyId, string routeId, PickupRoute route)
+        public async Task<IActionResult> UpdatePickupRoute(string companyId, string routeId, PickupRoute route)
         {
             var updatedRoute = await pickupRouteService.UpdatePickupRoute(route, companyId, routeId);
             return Ok(updatedRoute);

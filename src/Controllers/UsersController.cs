@@ -70,7 +70,7 @@ namespace TaltaVel.Controllers
 
         [HttpPatch("{userId}/isSuperUser")]
         [AuthorizeSuperUser]
-        public async Task<IActionResult> UpdateUserUserPrivileges(string userId, SingleBooleanRequestModel requestModel)
+        public async Task<IActionResult> UpdateSuperUserPrivileges(string userId, SingleBooleanRequestModel requestModel)
         {
             var isSuperUser = await userService.UpdateSuperUserPrivilage(userId, requestModel.Value);
             return Ok(new { isSuperUser = isSuperUser });

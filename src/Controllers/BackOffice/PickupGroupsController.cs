@@ -13,25 +13,25 @@ namespace TaltaVel.Controllers.BackOffice
     [Authorize]
     public class PickupGroupsController : ControllerBase
     {
-        PickupGroupService pickuGroupService;
+        PickupGroupService pickupGroupService;
 
         public PickupGroupsController(PickupGroupService service)
         {
-            this.pickuGroupService = service;
+            this.pickupGroupService = service;
         }
 
         [HttpPost]
         [AuthorizeSuperUser]
         public async Task<IActionResult> AddNewPickupGroup(PickupGroup pickupGroup)
         {
-            var newPickupGroup = await pickuGroupService.AddNewPickupGroup(pickupGroup);
+            var newPickupGroup = await pickupGroupService.AddNewPickupGroup(pickupGroup);
             return Ok(newPickupGroup);
         }
 
         [HttpGet]
         public async Task<IActionResult> GetAllPickupGroups()
         {
-            var pickupGroup = await pickuGroupService.GetAllPickupGroup();
+            var pickupGroup = await pickupGroupService.GetAllPickupGroup();
             return Ok(pickupGroup);
         }
 
@@ -40,14 +40,14 @@ namespace TaltaVel.Controllers.BackOffice
         [Route("order")]
         public async Task<IActionResult> UpdatePickupGroupOrder(List<PickupGroup> pickupGroups)
         {
-            await pickuGroupService.UpdateGroupOrder(pickupGroups);
+            await pickupGroupService.UpdateGroupOrder(pickupGroups);
             return Ok();
         }
 
         [HttpGet("{id}")]
         public async Task<IActionResult> GetPickupGroupById(string id)
         {
-            var pickupGroup = await pickuGroupService.GetPickupGroupById(id);
+            var pickupGroup = await pickupGroupService.GetPickupGroupById(id);
             return Ok(pickupGroup);
         }
 
@@ -56,7 +56,7 @@ namespace TaltaVel.Controllers.BackOffice
         public async Task<IActionResult> Update(string id, PickupGroup pickupGroup)
         {
             pickupGroup.Id = id;
-            await pickuGroupService.UpdatePickupGroup(pickupGroup);
+            await pickupGroupService.UpdatePickupGroup(pickupGroup);
             return Ok(pickupGroup);
         }
 
@@ -64,7 +64,7 @@ namespace TaltaVel.Controllers.BackOffice
         [AuthorizeSuperUser]
         public async Task<IActionResult> DeleteById(string id)
         {
-            await pickuGroupService.DeletePickupGroupById(id);
+            await pickupGroupService.DeletePickupGroupById(id);
             return Ok();
         }
     }
