@@ -17,8 +17,8 @@ services.RegisterConfigurations(builder.Configuration);
 services.RegisterMongoDb();
 services.RegisterAllServices();
 services.RegisterExternalClients();
-services.AddAutomapperDependancies();
-services.RegisterAPIDependancies();
+services.AddAutomapperDependencies();
+services.RegisterAPIDependencies();
 services.AddApplicationInsightsTelemetry();
 services.AddHttpContextAccessor();
 

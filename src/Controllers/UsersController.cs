@@ -72,7 +72,7 @@ namespace TaltaVel.Controllers
         [AuthorizeSuperUser]
         public async Task<IActionResult> UpdateSuperUserPrivileges(string userId, SingleBooleanRequestModel requestModel)
         {
-            var isSuperUser = await userService.UpdateSuperUserPrivilage(userId, requestModel.Value);
+            var isSuperUser = await userService.UpdateSuperUserPrivilege(userId, requestModel.Value);
             return Ok(new { isSuperUser = isSuperUser });
         }
 

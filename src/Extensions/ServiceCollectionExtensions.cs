@@ -45,8 +45,8 @@ namespace TaltaVel.Extensions
             services.AddScoped<ICarRepository, CarRepository>();
             services.AddScoped<ICompanyRepository, CompanyRepository>();
             services.AddScoped<IOrdersRepository, OrdersRepository>();
-            services.AddScoped<ICompanyUserRespoitory, CompanyUserRespoitory>();
-            services.AddScoped<ISecurityCodeRespository, SecurityCodeRespository>();
+            services.AddScoped<ICompanyUserRepository, CompanyUserRepository>();
+            services.AddScoped<ISecurityCodeRepository, SecurityCodeRepository>();
             services.AddScoped<IOrderImageRepository, OrderImageRepository>();
             services.AddScoped<IPickupGroupRepository, PickupGroupRepository>();
             services.AddScoped<IPostNumberRepository, PostNumberRepository>();
@@ -121,8 +121,8 @@ namespace TaltaVel.Extensions
             
             // This is a child of the "SMS" section, so SMSConfig and this type read overlapping
             // settings.
-            services.Configure<CustomerMessageDesriptionConfig>(configuration.GetSection("SMS:CustomerMessageDescriptions"))
-                .AddSingleton(sp => sp.GetRequiredService<IOptions<CustomerMessageDesriptionConfig>>().Value);
+            services.Configure<CustomerMessageDescriptionConfig>(configuration.GetSection("SMS:CustomerMessageDescriptions"))
+                .AddSingleton(sp => sp.GetRequiredService<IOptions<CustomerMessageDescriptionConfig>>().Value);
 
             // AppInsightsLogger and ValsadexTelemetryInitializer take this bound object directly.
             services.Configure<LoggingSettings>(configuration.GetSection("AppLogging"))
@@ -133,14 +133,14 @@ namespace TaltaVel.Extensions
         /// Profiles are scanned from both the services assembly and this API assembly; a profile
         /// placed elsewhere is not found.
         /// </summary>
-        public static void AddAutomapperDependancies(this IServiceCollection services)
+        public static void AddAutomapperDependencies(this IServiceCollection services)
         {
             var serviceModelMapperAssembly = Assembly.GetAssembly(typeof(AutoMapperCreator));
             var apiModelMapperAssembly = Assembly.GetExecutingAssembly();
             services.AddAutoMapper(serviceModelMapperAssembly, apiModelMapperAssembly);
         }
 
-        public static void RegisterAPIDependancies(this IServiceCollection services)
+        public static void RegisterAPIDependencies(this IServiceCollection services)
         {
             services.AddScoped<IRESTModelMapper, RESTModelAutoMapper>();
             // Singleton because telemetry initializers live for the whole app; it depends only on

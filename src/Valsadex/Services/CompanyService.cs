@@ -6,7 +6,7 @@ using Valsadex.Services.Models;
 
 namespace Valsadex.Services
 {
-    public class CompanyService(ICompanyRepository companyRepository, ICompanyUserRespoitory companyUserRepository, IUserRepository userRepository,
+    public class CompanyService(ICompanyRepository companyRepository, ICompanyUserRepository companyUserRepository, IUserRepository userRepository,
         ICompanyPostNumberRepository companyPostNumberRepository, ICompanyPickupGroupRepository companyPickupGroupRepository,
         ICompanySmsSettingRepository companySmsSettingRepository, IServiceModelMapper modelMapper)
     {

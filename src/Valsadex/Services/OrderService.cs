@@ -9,7 +9,7 @@ namespace Valsadex.Services
     public class OrderService(IOrdersRepository orderRepository, ICompanyRepository companyRepository, IPickupGroupRepository pickupGroupRepository,
         IOrderImageRepository orderImageRepository, IPickupImageRepository pickupImageRepository, IOrderIssueMessageRepository issueMessageRepository,
         IOrderLogRepository orderLogRepository, ICompanySmsSettingRepository companySmsSettingRepository, IUserRepository userRepository,
-        EmailService emailService, SMSService smsService, CustomerMessageDesriptionConfig customerMessages, IServiceModelMapper modelMapper)
+        EmailService emailService, SMSService smsService, CustomerMessageDescriptionConfig customerMessages, IServiceModelMapper modelMapper)
     {
         public async Task<List<PickupOrderDetail>> GetAllOrders()
         {

@@ -5,7 +5,7 @@ using Valsadex.Services.Util.OTP;
 
 namespace Valsadex.Services
 {
-    public class SecurityCodeService(ISecurityCodeRespository securityCodeRepository, IUserRepository userRepository, SMSService smsService, SecurityCodeSettings settings)
+    public class SecurityCodeService(ISecurityCodeRepository securityCodeRepository, IUserRepository userRepository, SMSService smsService, SecurityCodeSettings settings)
     {
         public async Task SendOTP(string mobileNumber)
         {

@@ -4,7 +4,7 @@ using Valsadex.Services.Util.Encryption;
 
 namespace Valsadex.Services
 {
-    public class UserService(IUserRepository userRepository, ICompanyUserRespoitory companyUserRepository, IEncryptor encryptor)
+    public class UserService(IUserRepository userRepository, ICompanyUserRepository companyUserRepository, IEncryptor encryptor)
     {
         public async Task<User> RegisterUser(User user)
         {
@@ -36,7 +36,7 @@ namespace Valsadex.Services
             };
         }
 
-        public async Task<bool> UpdateSuperUserPrivilage(string userId, bool isSuperUser)
+        public async Task<bool> UpdateSuperUserPrivilege(string userId, bool isSuperUser)
         {
             var user = await userRepository.GetById(userId);
             user.IsSuperUser = isSuperUser;

@@ -2,7 +2,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.API
 {
-    public interface ICompanyUserRespoitory : IRepository<CompanyUser>
+    public interface ICompanyUserRepository : IRepository<CompanyUser>
     {
     }
 }

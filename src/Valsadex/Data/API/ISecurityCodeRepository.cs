@@ -2,7 +2,7 @@ using Valsadex.Domain.Models;
 
 namespace Valsadex.Data.API
 {
-    public interface ISecurityCodeRespository : IRepository<SecurityCode>
+    public interface ISecurityCodeRepository : IRepository<SecurityCode>
     {
     }
 }
